@@ -28,6 +28,7 @@ namespace SimpleElevators
         /// </summary>
         private static readonly ConfigSync _configSync = new(modGUID) { DisplayName = modName, CurrentVersion = modVersion, MinimumRequiredVersion = modVersion, ModRequired = true };
 
+        internal static ConfigFile _config = null!;
         private static ConfigEntry<Toggle> _serverConfigLocked = null!;
         public static ConfigEntry<Toggle> _enableTriggers = null!;
         public static ConfigEntry<float> _platformSpeed = null!;
@@ -78,6 +79,8 @@ namespace SimpleElevators
 
         public void Awake()
         {
+            // Handed on for the pieces' costs, which are bound when the game's item database wakes.
+            _config = Config;
             LocalizationManager.Localizer.Load();
 
             _serverConfigLocked = config<Toggle>("1- ServerSync", "Lock Configuration", Toggle.On, new ConfigDescription("If On, the configuration is locked and can be changed by server admins only."));
@@ -102,5 +105,11 @@ namespace SimpleElevators
 			// file.
 			Config.Save();
 		}
+    }
+
+    public enum Toggle
+    {
+        Off = 0,
+        On = 1
     }
 }

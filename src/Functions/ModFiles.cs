@@ -16,6 +16,49 @@ namespace SimpleElevators.Functions
             this.internalName = internalName;
         }
     }
+
+    public enum CraftingTable
+    {
+        [InternalName("piece_workbench")] Workbench,
+        Custom
+    }
+
+    public struct Requirement
+    {
+        public string itemName;
+        public int amount;
+        public bool recover;
+    }
+
+    public struct CraftingStationConfig
+    {
+        public CraftingTable Table;
+        public string? custom;
+    }
+
+    public struct ExtensionConfig
+    {
+        public CraftingTable Table;
+        public string? custom;
+        public int maxStationDistance;
+    }
+
+    public struct SpecialProperties
+    {
+        public bool AdminOnly;
+        public bool NoConfig;
+    }
+
+    [PublicAPI]
+    public class BuildPieceCategory
+    {
+        public string custom = "";
+
+        public void Set(string customCategory)
+        {
+            custom = customCategory;
+        }
+    }
 	
     [PublicAPI]
     public class ExtensionList
