@@ -12,7 +12,7 @@ namespace Example;
 public class Host
 {
     public readonly Plugin Plugin;
-    private readonly GameObject[] m_items;
+    private readonly GameObject[] _items;
 
     public Host(string? configPath = null)
     {
@@ -23,8 +23,8 @@ public class Host
         // The item prefabs outlive the worlds, as the game's do; the Hammer carries its build table.
         GameObject hammer = new("Hammer");
         hammer.AddComponent<ItemDrop>().m_itemData.m_shared.m_buildPieces = new GameObject("_HammerPieceTable").AddComponent<PieceTable>();
-        m_items = new[] { new GameObject("Wood"), new GameObject("Copper"), new GameObject("Iron"), new GameObject("BlackMarble"), new GameObject("SurtlingCore"), hammer };
-        foreach (GameObject item in m_items[..^1]) item.AddComponent<ItemDrop>();
+        _items = new[] { new GameObject("Wood"), new GameObject("Copper"), new GameObject("Iron"), new GameObject("BlackMarble"), new GameObject("SurtlingCore"), hammer };
+        foreach (GameObject item in _items[..^1]) item.AddComponent<ItemDrop>();
 
         Plugin = new GameObject("BepInEx_Manager").AddComponent<Plugin>();
     }
@@ -37,7 +37,7 @@ public class Host
         GameObject workbench = new("piece_workbench");
         workbench.AddComponent<CraftingStation>();
         Wake<ZNetScene>("_NetScene", scene => scene.m_prefabs.Add(workbench));
-        Wake<ObjectDB>("_ObjectDB", objectDB => objectDB.m_items.AddRange(m_items));
+        Wake<ObjectDB>("_ObjectDB", objectDB => objectDB.m_items.AddRange(_items));
     }
 
     private static void Wake<T>(string name, Action<T> fill) where T : MonoBehaviour
