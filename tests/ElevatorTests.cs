@@ -94,5 +94,11 @@ public class ElevatorTests
         Assert.Equal(RigidbodyInterpolation.Interpolate, body.GetComponent<Rigidbody>().interpolation);
         Assert.True(piece.m_canBeRemoved);
         AssertNear(Child(placed, "point_b").position, body.transform.position);
+
+        // While one of two bodies still stands on it, the piece stays unremovable.
+        GameObject other = Host.Land(platform);
+        Host.Land(platform);
+        platform.gameObject.SendMessage("OnCollisionExit", new Collision(other));
+        Assert.False(piece.m_canBeRemoved);
     }
 }

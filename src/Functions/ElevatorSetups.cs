@@ -155,6 +155,7 @@ namespace SimpleElevators.Functions
     public class ParentPlatform : MonoBehaviour
 	{
 		private Piece m_piece;
+		private int m_riders;
 
         private void Awake()
         {
@@ -169,6 +170,7 @@ namespace SimpleElevators.Functions
 			// trailing behind it.
 			other.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.None;
 			// The piece cannot be removed while something stands on it.
+			m_riders++;
 			m_piece.m_canBeRemoved = false;
 		}
 
@@ -176,7 +178,7 @@ namespace SimpleElevators.Functions
 		{
 			other.transform.SetParent(null);
 			other.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-			m_piece.m_canBeRemoved = true;
+			m_piece.m_canBeRemoved = --m_riders == 0;
 		}
 	}
 }
