@@ -522,30 +522,30 @@ public static class SetupPrefabs
 
         // The two-way elevator is the most expensive piece here: 32 Copper and 60 Wood, or 32 Iron
         // and 60 BlackMarble for the marble version.
-        BuildPiece tweayElevator = new(_elevatorBundle, "BSE_TwoWayElevator");
-        tweayElevator.Crafting.Set(CraftingTable.Workbench);
-        tweayElevator.Category.Set(_category);
-        tweayElevator.RequiredItems.Add("SurtlingCore", 1, true);
-        tweayElevator.RequiredItems.Add("Copper", 32, true);
-        tweayElevator.RequiredItems.Add("Wood", 60, true);
-        tweayElevator.SpecialProperties = new SpecialProperties { AdminOnly = false, NoConfig = false };
-        SwapShader(tweayElevator.Prefab);
+        BuildPiece twoWayElevator = new(_elevatorBundle, "BSE_TwoWayElevator");
+        twoWayElevator.Crafting.Set(CraftingTable.Workbench);
+        twoWayElevator.Category.Set(_category);
+        twoWayElevator.RequiredItems.Add("SurtlingCore", 1, true);
+        twoWayElevator.RequiredItems.Add("Copper", 32, true);
+        twoWayElevator.RequiredItems.Add("Wood", 60, true);
+        twoWayElevator.SpecialProperties = new SpecialProperties { AdminOnly = false, NoConfig = false };
+        SwapShader(twoWayElevator.Prefab);
         // A separate TwoWayElevator setup is used here, not the single- or two-switch one.
-        TwoWayElevator(tweayElevator.Prefab);
+        TwoWayElevator(twoWayElevator.Prefab);
 
         #endregion
 
         #region TwoWayElevator_BlackMarble
 
-        BuildPiece tweayElevator_BlackMarble = new(_elevatorBundle, "BSE_TwoWayElevator_BlackMarble");
-        tweayElevator_BlackMarble.Crafting.Set(CraftingTable.Workbench);
-        tweayElevator_BlackMarble.Category.Set(_category);
-        tweayElevator_BlackMarble.RequiredItems.Add("SurtlingCore", 1, true);
-        tweayElevator_BlackMarble.RequiredItems.Add("Iron", 32, true);
-        tweayElevator_BlackMarble.RequiredItems.Add("BlackMarble", 60, true);
-        tweayElevator_BlackMarble.SpecialProperties = new SpecialProperties { AdminOnly = false, NoConfig = false };
-        SwapShader(tweayElevator_BlackMarble.Prefab);
-        TwoWayElevator(tweayElevator_BlackMarble.Prefab);
+        BuildPiece twoWayElevator_BlackMarble = new(_elevatorBundle, "BSE_TwoWayElevator_BlackMarble");
+        twoWayElevator_BlackMarble.Crafting.Set(CraftingTable.Workbench);
+        twoWayElevator_BlackMarble.Category.Set(_category);
+        twoWayElevator_BlackMarble.RequiredItems.Add("SurtlingCore", 1, true);
+        twoWayElevator_BlackMarble.RequiredItems.Add("Iron", 32, true);
+        twoWayElevator_BlackMarble.RequiredItems.Add("BlackMarble", 60, true);
+        twoWayElevator_BlackMarble.SpecialProperties = new SpecialProperties { AdminOnly = false, NoConfig = false };
+        SwapShader(twoWayElevator_BlackMarble.Prefab);
+        TwoWayElevator(twoWayElevator_BlackMarble.Prefab);
 
         #endregion
     }
