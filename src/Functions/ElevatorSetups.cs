@@ -101,45 +101,45 @@ namespace SimpleElevators.Functions
 		public int m_startPoint;
 		public Transform[] m_points;
 
-		private int i;
+		private int _targetPoint;
 		private bool _reverse = false;
 
 		private void Start()
 		{
 			// m_points must be assigned before Start; the setups do it right after AddComponent.
 			base.transform.position = this.m_points[this.m_startPoint].position;
-			this.i = this.m_startPoint;
+			this._targetPoint = this.m_startPoint;
 		}
 
 		private void Update()
 		{
 			// On arrival the platform stops and picks its next target. With three points the
 			// targets run 0, 1, 2, 1, 0, 1...
-			if (Vector3.Distance(base.transform.position, this.m_points[this.i].position) < 0.01f)
+			if (Vector3.Distance(base.transform.position, this.m_points[this._targetPoint].position) < 0.01f)
 			{
 				this.m_canMove = false;
 
 				// The ends flip direction; returning skips movement for this frame. With two
 				// points only these two branches ever run.
-				if (i == m_points.Length - 1)
+				if (_targetPoint == m_points.Length - 1)
 				{
 					_reverse = true;
-					i--;
+					_targetPoint--;
 					return;
 				}
-				if (i == 0)
+				if (_targetPoint == 0)
 				{
 					_reverse = false;
-					i++;
+					_targetPoint++;
 					return;
 				}
 				if (_reverse)
 				{
-					i--;
+					_targetPoint--;
 				}
 				else
 				{
-					i++;
+					_targetPoint++;
 				}
 			}
 
@@ -147,7 +147,7 @@ namespace SimpleElevators.Functions
 			{
 				// MoveTowards never overshoots; at speed 2 and 60 frames per second it moves about
 				// 0.033 units per frame.
-				base.transform.position = Vector3.MoveTowards(base.transform.position, this.m_points[this.i].position, this.m_speed * Time.deltaTime);
+				base.transform.position = Vector3.MoveTowards(base.transform.position, this.m_points[this._targetPoint].position, this.m_speed * Time.deltaTime);
 			}
 		}
 	}
