@@ -8,7 +8,7 @@ using SimpleElevators.Functions;
 
 namespace SimpleElevators
 {
-	[BepInPlugin("seltetor.SimpleElevators", "SimpleElevators", "1.2.0")]
+	[BepInPlugin(modGUID, modName, modVersion)]
     public class Plugin : BaseUnityPlugin
     {
         private const string modGUID = "seltetor.SimpleElevators";
