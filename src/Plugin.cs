@@ -94,8 +94,7 @@ namespace SimpleElevators
             // Entries are bound first so anything run by prefab setup or the patches can read
             // their values.
             SetupPrefabs.Init();
-            Assembly assembly = Assembly.GetExecutingAssembly();
-            _harmony.PatchAll(assembly);
+            _harmony.PatchAll(Assembly.GetExecutingAssembly());
             ConfigWatcher();
         }
 
